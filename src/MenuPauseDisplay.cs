@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Shows a copy of the in-game minimap only while the level pause menu is in its INPAUSE state.
+/// Shows a copy of the in-game minimap only while the level pause menu is in its PauseMenu state.
 /// </summary>
 public class MenuPauseDisplay : MonoBehaviour
 {
@@ -30,7 +30,7 @@ public class MenuPauseDisplay : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (pause.PauseState == LevelPauseMenu.PauseMenuState.INPAUSE)
+        if (pause.PauseState == LevelPauseMenu.PauseOptions.PauseMenu)
         {
             backgroundMiniMap.gameObject.SetActive(true);
             miniMapImage.gameObject.SetActive(true);

@@ -3,6 +3,7 @@ using UnityEngine;
 
 [RequireComponent(typeof(AudioSource))]
 public class PlayerControler : MonoBehaviour {
+    public enum Color { Red = 0, Blue = 1, Purple = 2 } // specials: Red RT+B Amaterasu, Blue RT+Y attract sphere, Purple RT+X tornado
     /// <summary>
     /// Scaled by fixed deltaTime in Move, so 200 gives roughly 4 units per second at a 0.02 s fixed
     /// step.

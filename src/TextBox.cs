@@ -88,9 +88,9 @@ public class TextBox : MonoBehaviour
         textbox = GameObject.Find("TextBox");
         if (textbox != null)
         {
-            textbox.SetActive(false);
             text = textbox.GetComponentInChildren<Text>();
             rectTrans = text.GetComponent<RectTransform>();
+            textbox.SetActive(false);
         }
     }
 

@@ -101,5 +101,11 @@ public class UIItems : MonoBehaviour
         Player = GameObject.FindGameObjectWithTag("Player").GetComponent<MainCharacterComponents>();
         BIsDisplay = true;
 	}
+    // Update is called once per frame
+    void Update()
+    {
+        ItemActive();
+        DisplayItems();
+    }
     #endregion
 }
