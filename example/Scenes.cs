@@ -171,7 +171,7 @@ public static class Scenes
             "rtMapTest", Asset<RenderTexture>("MapTest"), "rtMapStory", Asset<RenderTexture>("MapStory"), "spriteMapTest", Asset<Sprite>("MapTest"), "spriteMapStory", Asset<Sprite>("MapStory"));
         GameObject textBox = UI("TextBox", hud);
         Text("TextBoxText", textBox);
-        Add<TextBox>(textBox);
+        Add<TextBox>(UI("TextBoxControl", hud));
         Add<FPScount>(UI("FPS", hud));
 
         // the pause menu
@@ -192,25 +192,7 @@ public static class Scenes
         Add<MenuPauseDisplay>(pause, "backgroundMiniMap", Image("PauseMiniMapBackground", pause), "miniMapImage", Add<RawImage>(UI("PauseMiniMap", pause)), "pause", menu);
         c.Select(resume);
 
-        // world: enemies, props, tram, pool, effects
-        int enemies = 0;
-        foreach (var e in new[] { ("Enemy1", "Enemy", 12f, 100), ("Enemy2", "Enemy", -12f, 100), ("Elite", "Elite", 20f, 150) })
-        {
-            GameObject go = Obj(e.Item1, null, e.Item2, p.x + e.Item3, p.y, p.z + 10);
-            go.layer = LayerMask.NameToLayer("Enemy");
-            GameObject body = Obj("Model", go);
-            GameObject drop = Obj("Drop", body, null, 0, 0.5f, 0);
-            Add<Rigidbody>(drop, "velocity", new Vector3(0, -2, 0), "useGravity", false);
-            Box<SphereCollider>(drop, 0.1f);
-            Add<BloodOnCollideFX>(drop, "Audio", Add<AudioSource>(drop), "Clip", Clip("BloodDrop"));
-            Particles("Blood", go);
-            Add<Enemy_Script>(go, "anim", Add<Animator>(go, "runtimeAnimatorController", Controller()));
-            Add<EnemyComponents>(go, "iLifeMaximum", e.Item4, "iLifeActual", e.Item4, "iStrenghtEnemy", 5);
-            Add<NavMeshAgent>(go);
-            Add<Rigidbody>(go, "useGravity", false);
-            Box<BoxCollider>(go, 1);
-            enemies++;
-        }
+        // world: props, tram, pool, effects
         foreach (var prop in new[] { ("Bench", "Bench", 6f, 0f), ("Trash", "Trashes", -6f, 0f), ("Lamp", "Lamp", 0f, -6f) })
         {
             GameObject go = Obj(prop.Item1, null, prop.Item2, p.x + prop.Item3, p.y, p.z + prop.Item4);
@@ -244,7 +226,24 @@ public static class Scenes
             "tips", new[] { Text("Tip1", tips, "Chain X and Y to make combos."), Text("Tip2", tips, "Hold RT and press X, Y or B for a special."), Text("Tip3", tips, "LT slows time for 100 mana.") });
         GameObject defeat = UI("DefeatScreen", null);
         Image defeatPanel = Image("DefeatPanel", defeat);
-        LevelComponents lc = Add<LevelComponents>(level, "uiNumberEnemyMaximum", (uint)enemies);
+        LevelComponents lc = Add<LevelComponents>(level, "uiNumberEnemyMaximum", 3u);
+        // enemies after the level, which sees a hit taken on the next frame
+                foreach (var e in new[] { ("Enemy1", "Enemy", 12f, 100), ("Enemy2", "Enemy", -12f, 100), ("Elite", "Elite", 20f, 150) })
+        {
+            GameObject go = Obj(e.Item1, null, e.Item2, p.x + e.Item3, p.y, p.z + 10);
+            go.layer = LayerMask.NameToLayer("Enemy");
+            GameObject body = Obj("Model", go);
+            GameObject drop = Obj("Drop", body, null, 0, 0.5f, 0);
+            Add<Rigidbody>(drop, "velocity", new Vector3(0, -2, 0), "useGravity", false);
+            Box<SphereCollider>(drop, 0.1f);
+            Add<BloodOnCollideFX>(drop, "Audio", Add<AudioSource>(drop), "Clip", Clip("BloodDrop"));
+            Particles("Blood", go);
+            Add<Enemy_Script>(go, "anim", Add<Animator>(go, "runtimeAnimatorController", Controller()));
+            Add<EnemyComponents>(go, "iLifeMaximum", e.Item4, "iLifeActual", e.Item4, "iStrenghtEnemy", 5);
+            Add<NavMeshAgent>(go);
+            Add<Rigidbody>(go, "useGravity", false);
+            Box<BoxCollider>(go, 1);
+        }
         Add<UIDefeat>(defeat, "Defeat", Text("DefeatText", defeatPanel.gameObject), "lc", lc, "panel", defeatPanel);
         Button("DefeatReturn", defeatPanel.gameObject, menu.ReturnSelectionMenu);
         Add<Quest>(level, "FXManager", fx, "FXQuestCompleted", Clip("QuestCompleted"), "Player", player.GetComponent<MainCharacterComponents>(), "fTimePQuest", 5f);

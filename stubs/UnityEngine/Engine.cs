@@ -116,11 +116,10 @@ namespace UnityEngine
         {
             bool outer = waking == null;
             if (outer) waking = new List<Component>();
-            action();
-            if (!outer) return;
             List<Component> list = waking;
-            waking = null;
-            foreach (Component c in list) Wake(c);
+            try { action(); }
+            finally { if (outer) waking = null; }
+            if (outer) foreach (Component c in list) Wake(c);
         }
 
         internal static void Added(Component c)
@@ -328,7 +327,7 @@ namespace UnityEngine
         static void Report(Exception e)
         {
             Errors++;
-            Console.WriteLine("exception " + e.GetType().Name + ": " + e.Message + " " + e.StackTrace.Split('\n').FirstOrDefault()?.Trim());
+            Console.WriteLine("exception " + e.GetType().Name + ": " + e.Message + " " + string.Join(" | ", e.StackTrace.Split('\n').Take(4)));
         }
     }
 
@@ -352,6 +351,7 @@ namespace UnityEngine
         public static void Hold(string name) { if (held.Add(name)) down.Add(name); }
         public static void Release(string name) { if (held.Remove(name)) up.Add(name); }
         public static void SetAxis(string name, float value) { axes[name] = value; }
+        public static void ResetInputAxes() { held.Clear(); down.Clear(); up.Clear(); once.Clear(); axes.Clear(); }
 
         internal static void EndFrame()
         {

@@ -98,7 +98,7 @@ namespace UnityEngine
             {
                 // a RectTransform takes the place of the plain Transform, keeping its place in the tree
                 Transform old = transform, t = (Transform)c;
-                t.CopyFrom(old);
+                t.Replace(old);
                 components[components.IndexOf(old)] = t;
                 t.gameObject = this;
                 transform = t;

@@ -17,6 +17,12 @@ namespace UnityEngine
             localPosition = t.localPosition;
             localRotation = t.localRotation;
             localScale = t.localScale;
+        }
+
+        // takes t's place in the tree
+        internal void Replace(Transform t)
+        {
+            CopyFrom(t);
             parentTransform = t.parentTransform;
             children = t.children;
             foreach (Transform child in children) child.parentTransform = this;

@@ -13,6 +13,7 @@ static class Game
     public static void Load(string scene)
     {
         Time.timeScale = 1;
+        Input.ResetInputAxes();
         Engine.Load(scene);
     }
 
@@ -42,5 +43,5 @@ static class Game
     public static GameObject Obj(string name) { return GameObject.Find(name); }
     public static LevelComponents Level { get { return Find<LevelComponents>(); } }
     public static MainCharacterComponents Player { get { return Find<MainCharacterComponents>(); } }
-    public static Quest Quest { get { return Find<Quest>(); } }
+    public static Quest TheQuest { get { return Find<Quest>(); } }
 }
