@@ -97,8 +97,9 @@ public static class Scenes
         Add<ParticleSystem>(explosion);
         GameObject sphere = Engine.Prefab(Obj("AttractSphere"));
         Add<AttractSphere>(sphere); Box<SphereCollider>(sphere, 0.5f, true);
-        GameObject midle = Engine.Prefab(Obj("MidleAttack"));
+        GameObject midle = Obj("MidleAttack");
         Add<Amaterasu>(Particles("Amaterasu", midle, 2).gameObject);
+        Engine.Prefab(midle);
         GameObject collision = Engine.Prefab(Obj("CollisionAttack"));
         Add<CollisionAmaterasu>(collision, "Explosion", explosion); Box<SphereCollider>(collision, 1.5f, true);
         GameObject tornado = Engine.Prefab(Obj("Tornado"));
@@ -238,7 +239,7 @@ public static class Scenes
             Box<SphereCollider>(drop, 0.1f);
             Add<BloodOnCollideFX>(drop, "Audio", Add<AudioSource>(drop), "Clip", Clip("BloodDrop"));
             Particles("Blood", go);
-            Add<Enemy_Script>(go, "anim", Add<Animator>(go, "runtimeAnimatorController", Controller()));
+            Add<Enemy_Script>(go, "anim", Add<Animator>(go, "runtimeAnimatorController", Controller("Hited")));
             Add<EnemyComponents>(go, "iLifeMaximum", e.Item4, "iLifeActual", e.Item4, "iStrenghtEnemy", 5);
             Add<NavMeshAgent>(go);
             Add<Rigidbody>(go, "useGravity", false);

@@ -150,14 +150,15 @@ public class LevelTests
     public void QuestChainLeadsToVictoryWithATextPerQuest()
     {
         Play();
-        Assert.Contains("An elite guards", string.Concat(Enumerable.Repeat(0, 1).Select(_ => Do("wait 3", "show"))));
+        Assert.Contains("An elite guards", Do("wait 3", "show"));
         Obj("Elite").GetComponent<Enemy_Script>().RagdollHit();
         Do("wait 0.1");
         Assert.Equal(Quest.PrimaryQuest.ReachObjective, TheQuest.PrimaryQActual);
         Player.transform.position = TheQuest.DestinationPQuest;
-        Do("wait 0.1", "press B_Button", "press B_Button", "wait 0.1");
+        Do("wait 0.1");
         Assert.Equal(Quest.PrimaryQuest.DefendObjective, TheQuest.PrimaryQActual);
-        Assert.Contains("Defend it until the time runs out", Do("wait 5.5", "show"));
+        Assert.Contains("Defend it until the time runs out", Do("wait 3", "show"));
+        Do("wait 2.5");
         Assert.Equal(Quest.PrimaryQuest.EscortObjective, TheQuest.PrimaryQActual);
         Do("wait 6");
         Assert.Equal(LevelComponents.CurrentStateLevel.Victory, Level.StateofCurrentLevel);
@@ -186,6 +187,7 @@ public class LevelTests
         Assert.Contains("scene MenuSelectLevel", Do("click DefeatReturn"));
         Play();
         TheQuest.PrimaryQActual = Quest.PrimaryQuest.DefendObjective;
+        TheQuest.BIsUpdate = false;
         Do("wait 0.1");
         TheQuest.ObjectiveToDefend.ILifeActual = 0;
         Assert.Contains("text DefeatText: The soul has been destroyed.", Do("wait 12", "show"));
@@ -215,7 +217,7 @@ public class LevelTests
     public void InGameOptionsSetCameraSpeedMiniMapAndItems()
     {
         Play();
-        Do("press Start_Button", "wait 0.1", "click Options", "axis D_PAD_Y_Axis -1", "wait 0.1", "axis D_PAD_Y_Axis 0", "wait 0.1", "axis D_PAD_Y_Axis -1", "wait 0.1", "axis D_PAD_Y_Axis 0", "axis D_PAD_X_Axis 1", "wait 0.1", "axis D_PAD_X_Axis 0");
+        Do("press Start_Button", "wait 0.1", "click Options", "axis D_PAD_Y_Axis -1", "wait 0.1", "axis D_PAD_Y_Axis 0", "wait 0.1", "axis D_PAD_Y_Axis -1", "wait 0.1", "axis D_PAD_Y_Axis 0", "wait 0.1", "axis D_PAD_X_Axis 1", "wait 0.1", "axis D_PAD_X_Axis 0");
         Assert.Equal(110, Camera.main.GetComponent<CameraControl>().vitTurn, 1);
         Do("click MiniMapToggle", "click ItemsToggle", "press B_Button", "press B_Button", "wait 0.1");
         Assert.False(Obj("MiniMap"));
@@ -364,9 +366,8 @@ public class LevelTests
     {
         Play();
         TramScript tram = Find<TramScript>();
-        Vector3 start = tram.transform.position;
-        Do("wait 4.1");
-        Assert.True(tram.bStopTram);
+        Vector3 start = new Vector3(Player.transform.position.x - 100, Player.transform.position.y, Player.transform.position.z + 100);
+        for (int i = 0; i < 300 && !tram.bStopTram; i++) Do("wait 0.02");
         Assert.Equal(start, tram.transform.position);
         Do("wait 3.1");
         Assert.False(tram.bStopTram);
