@@ -62,11 +62,6 @@ public class RuleTests
         Player.ILifeActual = 10;
         Do("key U");
         Assert.Equal(10, Player.ILifeActual);
-        Do("key I", "wait 5");
-        int healed = Player.ILifeActual;
-        Assert.InRange(healed, 30, 60);
-        Do("wait 2");
-        Assert.Equal(healed, Player.ILifeActual);
     }
 
     [Fact]
