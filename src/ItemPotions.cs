@@ -73,7 +73,7 @@ public class ItemPotions : ItemActive
     private IEnumerator HealingLifeOnTime(float timeWait)
     {
         int i = 1;
-        // i only grows, so the loop ends only when Update stops the coroutine.
+        // i only grows, so the loop ends when its budget runs out (another potion's Update may reset it first) or Update stops it.
         while( i > 0 )
         {
             // Adds 1 life per tick while below max and the budget is 0 or more; the budget drops
@@ -82,6 +82,7 @@ public class ItemPotions : ItemActive
             {
                 Player.ILifeActual += 1;
                 Player.FLifeRegeneration -= Time.deltaTime;
+                if (Player.FLifeRegeneration <= 0f) yield break;
             }
             yield return new WaitForSeconds( timeWait );
             i++;
@@ -114,6 +115,7 @@ public class ItemPotions : ItemActive
             {
                 Player.IManaActual += 1;
                 Player.FManaRegeneration -= Time.deltaTime;
+                if (Player.FManaRegeneration <= 0f) yield break;
             }
             yield return new WaitForSeconds( timeWait );
             i++;

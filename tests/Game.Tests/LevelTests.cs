@@ -268,6 +268,10 @@ public class LevelTests
         Assert.Equal("OffScreen", marker.GetComponent<Image>().sprite.name);
         Vector3 p = marker.transform.position;
         Assert.True(p.x <= 960 + 864.1f && p.x >= 960 - 864.1f && p.y <= 540 + 486.1f && p.y >= 540 - 486.1f);
+        Transform cam = Camera.main.transform;
+        marker.TDestination.position = cam.position - cam.forward * 50;
+        Assert.DoesNotContain("DestinationDistance", Do("wait 0.1", "show"));
+        Assert.Equal("OffScreen", marker.GetComponent<Image>().sprite.name);
         Do("key T", "key T", "wait 0.1");
         Assert.False(marker.GetComponent<Image>().enabled);
     }
@@ -289,6 +293,13 @@ public class LevelTests
         Assert.Contains("text TextBoxText: An elite", typing);
         Assert.DoesNotContain("collect them.", typing);
         Assert.Contains("Defeat it and collect them.", Do("press B_Button", "show"));
+        Text shown = Obj("TextBoxText").GetComponent<Text>();
+        TextBox.SetText("ab cd", TextBox.DefilSpeed.MEDIUM);
+        Do("wait 0.1");
+        Assert.Equal("ab ", shown.text);
+        TextBox.SetText("Refused first", TextBox.DefilSpeed.HIGH);
+        Assert.False(Obj("TextBox"));
+        Assert.Contains("text TextBoxText: Refused first", Do("wait 1", "show"));
         Do("press B_Button");
         Assert.False(Obj("TextBox"));
     }

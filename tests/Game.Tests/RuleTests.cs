@@ -62,6 +62,11 @@ public class RuleTests
         Player.ILifeActual = 10;
         Do("key U");
         Assert.Equal(10, Player.ILifeActual);
+        Do("key I", "wait 5");
+        int healed = Player.ILifeActual;
+        Assert.InRange(healed, 11, 99);
+        Do("wait 3");
+        Assert.Equal(healed, Player.ILifeActual);
     }
 
     [Fact]
