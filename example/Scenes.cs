@@ -153,13 +153,13 @@ public static class Scenes
         Add<StopTimeDisplayUI>(stop);
 
         GameObject items = UI("Items", hud);
-        object[] slots = { };
+        object[] slots = new object[16];
         ItemActive[] potions = new ItemActive[4];
         string[] dirs = { "Up", "Down", "Right", "Left" };
         for (int i = 0; i < 4; i++)
         {
             potions[i] = Add<ItemPotions>(UI("Item" + dirs[i], items), "uiTypeOfObject", (ItemBaseComponents.Item_Type)i, "iNumberOfUses", 3, "associateTouch", (ItemActive.TOUCH)i);
-            slots = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Concat(slots, new object[] { "item" + dirs[i], potions[i], "item" + dirs[i] + "Background", Image("Item" + dirs[i] + "Background", items) }));
+            new object[] { "item" + dirs[i], potions[i], "item" + dirs[i] + "Background", Image("Item" + dirs[i] + "Background", items) }.CopyTo(slots, 4 * i);
         }
         Add<UIItems>(items, slots);
         Add<Items_Script_CB>(player, "itemsEquiped", potions);

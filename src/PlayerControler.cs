@@ -159,12 +159,6 @@ public class PlayerControler : MonoBehaviour {
             isBleeding = false;
         }
 
-        /* ----------------------- Screenshot -------------------- */
-        if (Input.GetButtonDown(Controler.getInput(BUTTON_CONTROLER.Left_Bumper)))
-        {
-            characterComponents.ScreenShot();
-        }
-
         /* -------------------------------------------Cancel A Dash and make the camera lerp ------------------------- */
         if (isDashing)
         {
@@ -216,6 +210,13 @@ public class PlayerControler : MonoBehaviour {
             }
             // The cast is applied in a single frame.
             IsCasting = false;
+        }
+
+        // Read in Update: a press seen only in FixedUpdate is lost on frames without a physics step.
+        /* ----------------------- Screenshot -------------------- */
+        if (Input.GetButtonDown(Controler.getInput(BUTTON_CONTROLER.Left_Bumper)))
+        {
+            characterComponents.ScreenShot();
         }
 
         Controls();

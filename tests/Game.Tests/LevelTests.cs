@@ -412,8 +412,6 @@ public class LevelTests
     [Fact]
     public void JsonLoggerWritesToTheConsole()
     {
-        string run = Do();
-        System.Console.SetOut(new StringWriter());
         StringWriter output = new StringWriter();
         System.Console.SetOut(output);
         Boomlagoon.JSON.JSONLogger.Log("parsed");
