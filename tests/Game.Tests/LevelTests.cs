@@ -181,6 +181,7 @@ public class LevelTests
         Player.BIsDead = true;
         Do("wait 1");
         Assert.Equal(LevelComponents.CurrentStateLevel.Defeat, Level.StateofCurrentLevel);
+        Assert.InRange(Time.timeScale, 0.1f, 0.9f);
         Do("wait 10");
         Assert.Equal(0, Time.timeScale);
         Assert.Contains("text DefeatText: You have been defeated.", Do("show"));
