@@ -89,8 +89,7 @@ public static class Scenes
         GameObject cam = Obj("Main Camera", null, "MainCamera", p.x, p.y + 30, p.z - 40);
         Add<Camera>(cam); Add<CameraControl>(cam); Add<BlacknWhite>(cam, "shader", Asset<Shader>("BlacknWhite"));
         Add<Camera>(Obj("MiniMapCamera", null, null, p.x, p.y + 100, p.z));
-        Box<BoxCollider>(Obj("Ground", null, "Ground", p.x, p.y - 1.5f, p.z), 1);
-        GameObject.Find("Ground").transform.localScale = new Vector3(1000, 1, 1000);
+        Box<BoxCollider>(Obj("Ground", null, "Ground", p.x, p.y - 1.5f, p.z), 1).transform.localScale = new Vector3(1000, 1, 1000);
 
         // the prefabs the player instantiates
         GameObject explosion = Engine.Prefab(Obj("Explosion"));
@@ -229,7 +228,7 @@ public static class Scenes
         Image defeatPanel = Image("DefeatPanel", defeat);
         LevelComponents lc = Add<LevelComponents>(level, "uiNumberEnemyMaximum", 3u);
         // enemies after the level, which sees a hit taken on the next frame
-                foreach (var e in new[] { ("Enemy1", "Enemy", 12f, 100), ("Enemy2", "Enemy", -12f, 100), ("Elite", "Elite", 20f, 150) })
+        foreach (var e in new[] { ("Enemy1", "Enemy", 12f, 100), ("Enemy2", "Enemy", -12f, 100), ("Elite", "Elite", 20f, 150) })
         {
             GameObject go = Obj(e.Item1, null, e.Item2, p.x + e.Item3, p.y, p.z + 10);
             go.layer = LayerMask.NameToLayer("Enemy");

@@ -81,7 +81,7 @@ namespace UnityEngine
 
         static List<Collider> Active()
         {
-            return Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled).ToList();
+            return Object.FindObjectsOfType<Collider>().Where(c => c.enabled).ToList();
         }
 
         // Box against box by their bounds, sphere against sphere by distance, box against sphere by
@@ -100,7 +100,7 @@ namespace UnityEngine
 
         internal static void Step()
         {
-            foreach (Rigidbody r in Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Rigidbody>()).ToList())
+            foreach (Rigidbody r in Object.FindObjectsOfType<Rigidbody>())
             {
                 // an enabled agent drives its object's position itself
                 NavMeshAgent agent = r.GetComponent<NavMeshAgent>();
@@ -145,6 +145,8 @@ namespace UnityEngine
             return Active().Where(c => Overlap(center, halfExtents, -1, c.WorldCenter, c.Extents, c.Radius)).ToArray();
         }
 
+        static float Axis(Vector3 v, int k) { return k == 0 ? v.x : k == 1 ? v.y : v.z; }
+
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
         {
             hitInfo = new RaycastHit { distance = float.MaxValue };
@@ -156,8 +158,7 @@ namespace UnityEngine
                 bool inside = true, missed = false;
                 for (int k = 0; k < 3 && !missed; k++)
                 {
-                    float o = k == 0 ? origin.x : k == 1 ? origin.y : origin.z, v = k == 0 ? d.x : k == 1 ? d.y : d.z;
-                    float l = k == 0 ? lo.x : k == 1 ? lo.y : lo.z, h = k == 0 ? hi.x : k == 1 ? hi.y : hi.z;
+                    float o = Axis(origin, k), v = Axis(d, k), l = Axis(lo, k), h = Axis(hi, k);
                     if (o < l || o > h) inside = false;
                     if (Math.Abs(v) < 1e-6f) { missed = o < l || o > h; continue; }
                     float t1 = (l - o) / v, t2 = (h - o) / v;

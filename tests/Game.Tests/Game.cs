@@ -41,6 +41,8 @@ static class Game
 
     public static T Find<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
     public static GameObject Obj(string name) { return GameObject.Find(name); }
+    /// <summary>Knocks an enemy out, as a killing blow does.</summary>
+    public static void KO(string enemy) { Obj(enemy).GetComponent<Enemy_Script>().RagdollHit(); }
     public static LevelComponents Level { get { return Find<LevelComponents>(); } }
     public static MainCharacterComponents Player { get { return Find<MainCharacterComponents>(); } }
     public static Quest TheQuest { get { return Find<Quest>(); } }

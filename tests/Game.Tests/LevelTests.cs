@@ -151,7 +151,7 @@ public class LevelTests
     {
         Play();
         Assert.Contains("An elite guards", Do("wait 3", "show"));
-        Obj("Elite").GetComponent<Enemy_Script>().RagdollHit();
+        KO("Elite");
         Do("wait 0.1");
         Assert.Equal(Quest.PrimaryQuest.ReachObjective, TheQuest.PrimaryQActual);
         Player.transform.position = TheQuest.DestinationPQuest;
@@ -235,8 +235,8 @@ public class LevelTests
         Assert.Contains("image PlayerLife: 0." + (Player.ILifeActual / 10), hud);
         Assert.True(Obj("LifeBorder").GetComponent<Image>().enabled);
         Assert.NotNull(Obj("LifeBorder").GetComponent<Image>().sprite);
-        Obj("Enemy1").GetComponent<Enemy_Script>().RagdollHit();
-        Obj("Enemy2").GetComponent<Enemy_Script>().RagdollHit();
+        KO("Enemy1");
+        KO("Enemy2");
         hud = Do("wait 0.1", "show");
         Assert.Contains("text CountDeath: 2 K.O.", hud);
         Assert.Contains("text ComboKill: 2 combos", hud);
@@ -246,13 +246,13 @@ public class LevelTests
     public void KillsWithinTheDelayChainAndTheChainResets()
     {
         Play();
-        Obj("Enemy1").GetComponent<Enemy_Script>().RagdollHit();
+        KO("Enemy1");
         Do("wait 2");
-        Obj("Enemy2").GetComponent<Enemy_Script>().RagdollHit();
+        KO("Enemy2");
         Do("wait 0.1");
         Assert.Equal(2u, Player.UiNbEnemyKillCombo);
         Do("wait 3.1");
-        Obj("Elite").GetComponent<Enemy_Script>().RagdollHit();
+        KO("Elite");
         Do("wait 0.1");
         Assert.Equal(1u, Player.UiNbEnemyKillCombo);
         Assert.Equal(2u, Player.UiNbEnemyKillComboMax);
@@ -312,7 +312,7 @@ public class LevelTests
         string run = "";
         foreach (string name in new[] { "Bench", "Trash", "Lamp" })
         {
-            Obj(name).transform.position = Player.transform.position + Vector3.forward * 2;
+            InFront(name);
             run += Do("press X_Button", "wait 1.5");
         }
         Assert.Equal(3, run.Split("sound Break").Length - 1);
@@ -349,7 +349,7 @@ public class LevelTests
         Assert.Contains("sound Pain", run);
         Assert.True(AudioManager.Instance.VolumeMusic < 1);
         Player.ILifeActual = 100;
-        Obj("Enemy1").GetComponent<Enemy_Script>().RagdollHit();
+        KO("Enemy1");
         Do("wait 0.1");
         Assert.False(Obj("HeartBeat").GetComponent<AudioSource>().isPlaying);
         Assert.Equal(1, AudioManager.Instance.VolumeMusic);
@@ -413,11 +413,12 @@ public class LevelTests
     [Fact]
     public void JsonLoggerWritesToTheConsole()
     {
+        TextWriter console = System.Console.Out;
         StringWriter output = new StringWriter();
         System.Console.SetOut(output);
         Boomlagoon.JSON.JSONLogger.Log("parsed");
         Boomlagoon.JSON.JSONLogger.Error("broken");
-        System.Console.SetOut(new StreamWriter(System.Console.OpenStandardOutput()) { AutoFlush = true });
+        System.Console.SetOut(console);
         Assert.Equal("log parsed\nerror broken\n", output.ToString());
     }
 }

@@ -93,7 +93,7 @@ public class RuleTests
     {
         Play();
         TheQuest.PrimaryQActual = Quest.PrimaryQuest.DefeatAllEnnemys;
-        Obj("Enemy1").GetComponent<Enemy_Script>().RagdollHit();
+        KO("Enemy1");
         Do("wait 0.1");
         Assert.Equal(2, TheQuest.INumberEnnemyToDefeatPQ);
         TheQuest.PrimaryQActual = Quest.PrimaryQuest.DefeatXEnnemys;
@@ -101,7 +101,7 @@ public class RuleTests
         Do("wait 0.1");
         int left = TheQuest.INumberEnnemyToDefeatPQ;
         Assert.InRange(left, 10, 99);
-        Obj("Enemy2").GetComponent<Enemy_Script>().RagdollHit();
+        KO("Enemy2");
         Do("wait 0.1");
         Assert.Equal(left - 1, TheQuest.INumberEnnemyToDefeatPQ);
     }
