@@ -51,14 +51,15 @@ namespace UnityEngine
             return go;
         }
 
-        /// <summary>Runs one frame of FrameTime seconds.</summary>
-        public static void Frame()
+        /// <summary>Runs one frame of FrameTime seconds; input, if given, reaches the scene after its Start.</summary>
+        public static void Frame(Action input = null)
         {
             frameCount++;
             Time.frameDelta = FrameTime * Time.timeScale;
             Time.time += Time.frameDelta;
             foreach (Behaviour b in Live())
                 if (!b.started) { b.started = true; Send(b, "Start"); }
+            if (input != null) input();
             fixedClock += Time.frameDelta;
             while (fixedClock >= Time.fixedDeltaTime)
             {
@@ -411,6 +412,7 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; internal set; }
+        public GameObject[] GetRootGameObjects() { return Engine.objects.Where(g => g.transform.parent == null).ToArray(); }
     }
 
     public static class SceneManager

@@ -1,6 +1,6 @@
 // Stand-in for Unity's sound, animation, particles, cameras, rendering assets, immediate-mode GUI
 // and navigation agent. Sound and pictures are devices: nothing is heard or drawn; a sound played
-// is written as one line to standard output.
+// and particles that start playing are written as one line to standard output.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -72,7 +72,12 @@ namespace UnityEngine
         public float duration = 1;
         float playedAt = float.NegativeInfinity;
         public bool isPlaying { get { return Time.time < playedAt + duration; } }
-        public void Play() { playedAt = Time.time; }
+        public void Play()
+        {
+            if (isPlaying) return;
+            playedAt = Time.time;
+            Console.WriteLine("particles " + name);
+        }
     }
 
     public class Renderer : Component

@@ -1,5 +1,5 @@
 // Stand-in for Unity's UI: Image, RawImage, Text, Button, Toggle, Slider with their events, the
-// EventSystem's selection, and the Standard Assets' image-effect base. Nothing is drawn.
+// EventSystem's selection and its Submit, and the Standard Assets' image-effect base. Nothing is drawn.
 using System;
 using System.Collections.Generic;
 using UnityEngine.UI;
@@ -120,6 +120,15 @@ namespace UnityEngine.EventSystems
         }
 
         public void SetSelectedGameObject(GameObject selected) { currentSelectedGameObject = selected; }
+
+        // The input module: Submit clicks the selected Button, or flips the selected Toggle, if that object is active.
+        void Update()
+        {
+            GameObject selected = currentSelectedGameObject;
+            if (!Input.GetButtonDown("Submit") || selected == null || !selected.activeInHierarchy) return;
+            if (selected.GetComponent<Button>() != null) selected.GetComponent<Button>().onClick.Invoke();
+            else if (selected.GetComponent<Toggle>() != null) selected.GetComponent<Toggle>().isOn = !selected.GetComponent<Toggle>().isOn;
+        }
     }
 }
 

@@ -8,7 +8,7 @@ using Xunit;
 /// <summary>Plays the example's scenes with typed commands and gives what the player would see.</summary>
 static class Game
 {
-    static Game() { Scenes.Register(); }
+    static Game() { Scenes.Register(); Program.SavedSettings(); }
 
     public static void Load(string scene)
     {

@@ -218,9 +218,9 @@ public class LevelTests
     public void InGameOptionsSetCameraSpeedMiniMapAndItems()
     {
         Play();
-        Do("press Start_Button", "wait 0.1", "click Options", "axis D_PAD_Y_Axis -1", "wait 0.1", "axis D_PAD_Y_Axis 0", "wait 0.1", "axis D_PAD_Y_Axis -1", "wait 0.1", "axis D_PAD_Y_Axis 0", "wait 0.1", "axis D_PAD_X_Axis 1", "wait 0.1", "axis D_PAD_X_Axis 0");
+        Do("press Start_Button", "wait 0.1", "click Options", "press Submit", "axis D_PAD_Y_Axis -1", "wait 0.1", "axis D_PAD_Y_Axis 0", "wait 0.1", "axis D_PAD_Y_Axis -1", "wait 0.1", "axis D_PAD_Y_Axis 0", "wait 0.1", "axis D_PAD_X_Axis 1", "wait 0.1", "axis D_PAD_X_Axis 0");
         Assert.Equal(110, Camera.main.GetComponent<CameraControl>().vitTurn, 1);
-        Do("click MiniMapToggle", "click ItemsToggle", "press B_Button", "press B_Button", "wait 0.1");
+        Do("click ItemsToggle", "press B_Button", "press B_Button", "wait 0.1");
         Assert.False(Obj("MiniMap"));
         Assert.False(Obj("ItemUp"));
     }
@@ -341,7 +341,6 @@ public class LevelTests
     public void LowLifeBeatsTheHeartFadesVolumesAndHurts()
     {
         Play();
-        PlayerPrefs.SetFloat("MusicVolumePref", 1);
         Player.ILifeActual = 30;
         InFront("Enemy1");
         string run = Do("wait 3");

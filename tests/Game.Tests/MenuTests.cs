@@ -7,9 +7,9 @@ public class MenuTests
     public void AccessMenuButtonsLoadTheirScenesOpenTheSiteAndQuit()
     {
         Load("MenuAcces");
-        Assert.Contains("scene MenuOptions", Do("click Options"));
+        Assert.Contains("scene MenuSelectLevel", Do("press Submit"));
         Load("MenuAcces");
-        Assert.Contains("scene MenuSelectLevel", Do("click Play"));
+        Assert.Contains("scene MenuOptions", Do("axis D_PAD_Y_Axis -1", "wait 0.1", "axis D_PAD_Y_Axis 0", "press Submit"));
         Load("MenuAcces");
         string run = Do("click WebSite", "click Credits");
         Assert.Contains("url  www.gamestudio.example", run);
@@ -32,11 +32,13 @@ public class MenuTests
     public void OptionsTabsAndBack()
     {
         Load("MenuOptions");
-        Do("wait 0.1", "click Language");
+        Do("axis D_PAD_Y_Axis -1", "wait 0.1", "axis D_PAD_Y_Axis 0", "press Submit");
         Assert.Equal("English", Do("show").Split("selected ")[1].Trim());
         Do("press B_Button");
         Assert.Contains("selected Volume", Do("show"));
         Assert.Contains("scene MenuAcces", Do("press B_Button", "show"));
+        Load("MenuOptions");
+        Assert.Contains("selected Volume", Do("click Language", "press B_Button", "show"));
     }
 
     [Fact]
