@@ -76,6 +76,7 @@ namespace UnityEngine
                 invokes.Remove(i);
                 if (!i.owner.destroyed) Call(i.owner, i.method, new object[0]);
             }
+            foreach (Animator a in Live().OfType<Animator>()) a.SendEvents();
             foreach (Behaviour b in Live()) if (b.started) Send(b, "LateUpdate");
             GUI.labels.Clear();
             foreach (Behaviour b in Live()) if (b.started) Send(b, "OnGUI");

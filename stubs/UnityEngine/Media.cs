@@ -56,14 +56,23 @@ namespace UnityEngine
         public float GetFloat(string name) { float v; return floats.TryGetValue(name, out v) ? v : 0; }
         public void SetTrigger(string name) { Play(name); }
 
-        // Starting a clip sends its animation events to this object.
+        AnimationEvent[] pending = new AnimationEvent[0];
+
+        // A started clip's animation events reach this object when the frame's animations play, after Update.
         public void Play(string stateName)
         {
             if (!enabled || runtimeAnimatorController == null) return;
             AnimationClip clip = runtimeAnimatorController.animationClips.FirstOrDefault(c => c.name == stateName);
             if (clip == null) return;
             currentClip = stateName;
-            foreach (AnimationEvent e in clip.events) gameObject.SendMessage(e.functionName);
+            pending = clip.events;
+        }
+
+        internal void SendEvents()
+        {
+            AnimationEvent[] events = pending;
+            pending = new AnimationEvent[0];
+            foreach (AnimationEvent e in events) gameObject.SendMessage(e.functionName);
         }
     }
 

@@ -27,7 +27,9 @@ namespace UnityEngine
 
     public class Collider : Component
     {
-        public bool enabled = true;
+        bool on = true;
+        /// <summary>A collider switched off leaves the physics scene: it loses its contacts, so when it is on again its overlaps are new.</summary>
+        public bool enabled { get { return on; } set { if (!value) Physics.Forget(this); on = value; } }
         public bool isTrigger;
         public Vector3 center;
         public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
@@ -78,6 +80,8 @@ namespace UnityEngine
     public static class Physics
     {
         static HashSet<(Collider, Collider)> contacts = new HashSet<(Collider, Collider)>();
+
+        internal static void Forget(Collider c) { contacts.RemoveWhere(p => p.Item1 == c || p.Item2 == c); }
 
         static List<Collider> Active()
         {

@@ -50,17 +50,17 @@ public class LevelTests
     public void XAndYCombosHitBleedKillAndLunge()
     {
         Play();
-        GameObject enemy = InFront("Enemy1");
-        string hit = Do("press X_Button", "wait 0.1");
-        Assert.Equal(85, enemy.GetComponent<EnemyComponents>().ILifeActual);
+        EnemyComponents enemy = InFront("Enemy1").GetComponent<EnemyComponents>();
+        Vector3 before = Player.transform.position;
+        string hit = Do("press Y_Button", "wait 0.1");
+        Assert.Equal(70, enemy.ILifeActual);
+        Assert.True(Player.transform.position.z > before.z + 0.2f);
         Assert.Equal("Hited", enemy.GetComponent<Animator>().currentClip);
         Assert.True(enemy.transform.GetChild(1).GetComponent<ParticleSystem>().isPlaying);
-        Assert.Contains("sound Hit", hit);
-        Vector3 before = Player.transform.position;
-        Do("press X_Button", "wait 1");
-        Assert.True(Player.transform.position.z > before.z + 0.3f);
-        enemy = InFront("Enemy2", 10);
-        Do("press Y_Button", "wait 0.2");
+        Assert.Matches(@"sound Hit\d 0.2\n", hit);
+        Do("wait 0.1", "press Y_Button", "wait 0.2", "press Y_Button", "wait 1.2");
+        Assert.Equal(10, enemy.ILifeActual);
+        Do("press X_Button", "wait 0.2");
         Assert.True(enemy.GetComponent<Enemy_Script>().IsDead);
         Assert.Equal(1u, Level.UiNumberEnemyKO);
     }
