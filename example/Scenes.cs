@@ -246,7 +246,7 @@ public static class Scenes
         }
         Add<UIDefeat>(defeat, "Defeat", Text("DefeatText", defeatPanel.gameObject), "lc", lc, "panel", defeatPanel);
         Button("DefeatReturn", defeatPanel.gameObject, menu.ReturnSelectionMenu);
-        Add<Quest>(level, "FXManager", fx, "FXQuestCompleted", Clip("QuestCompleted"), "Player", player.GetComponent<MainCharacterComponents>(), "fTimePQuest", 5f);
+        Add<Quest>(level, "FXManager", fx, "FXQuestCompleted", Clip("QuestCompleted"), "Player", player.GetComponent<MainCharacterComponents>(), "fTimePQuest", 60f);
         Add<UIClass>(level, "barLife", barLife, "LifeSlash", slash, "slashes", new[] { Asset<Sprite>("Slash1"), Asset<Sprite>("Slash2") },
             "bloodBorder", new[] { Asset<Sprite>("Blood0"), Asset<Sprite>("Blood1"), Asset<Sprite>("Blood2"), Asset<Sprite>("Blood3"), Asset<Sprite>("Blood4") },
             "playerLife", life, "playerLifeBackground", Image("PlayerLifeBackground", hud), "countDeath", countDeath, "comboKill", comboKill);

@@ -158,7 +158,9 @@ public class LevelTests
         Do("wait 0.1");
         Assert.Equal(Quest.PrimaryQuest.DefendObjective, TheQuest.PrimaryQActual);
         Assert.Contains("Defend it until the time runs out", Do("wait 3", "show"));
-        Do("wait 2.5");
+        KO("Enemy1");
+        KO("Enemy2");
+        Do("wait 57.5");
         Assert.Equal(Quest.PrimaryQuest.EscortObjective, TheQuest.PrimaryQActual);
         Do("wait 6");
         Assert.Equal(LevelComponents.CurrentStateLevel.Victory, Level.StateofCurrentLevel);
@@ -187,11 +189,13 @@ public class LevelTests
         Assert.Contains("text DefeatText: You have been defeated.", Do("show"));
         Assert.Contains("scene MenuSelectLevel", Do("click DefeatReturn"));
         Play();
-        TheQuest.PrimaryQActual = Quest.PrimaryQuest.DefendObjective;
-        TheQuest.BIsUpdate = false;
+        KO("Elite");
         Do("wait 0.1");
-        TheQuest.ObjectiveToDefend.ILifeActual = 0;
-        Assert.Contains("text DefeatText: The soul has been destroyed.", Do("wait 12", "show"));
+        Player.transform.position = TheQuest.DestinationPQuest;
+        Do("wait 0.1");
+        InFront("Enemy1");
+        InFront("Enemy2");
+        Assert.Contains("text DefeatText: The soul has been destroyed.", Do("wait 30", "show"));
     }
 
     [Fact]
