@@ -126,8 +126,10 @@ namespace UnityEngine.EventSystems
         {
             GameObject selected = currentSelectedGameObject;
             if (!Input.GetButtonDown("Submit") || selected == null || !selected.activeInHierarchy) return;
-            if (selected.GetComponent<Button>() != null) selected.GetComponent<Button>().onClick.Invoke();
-            else if (selected.GetComponent<Toggle>() != null) selected.GetComponent<Toggle>().isOn = !selected.GetComponent<Toggle>().isOn;
+            Button button = selected.GetComponent<Button>();
+            Toggle toggle = selected.GetComponent<Toggle>();
+            if (button != null) button.onClick.Invoke();
+            else if (toggle != null) toggle.isOn = !toggle.isOn;
         }
     }
 }
