@@ -117,6 +117,7 @@ public static class Scenes
         GameObject model = Obj("Model", player);
         Add<Animator>(model, "runtimeAnimatorController", Controller("x_Attack_1", "x_Attack_2", "x_Attack_3", "x_Attack_4", "y_Attack_1", "y_Attack_2", "y_Attack_3", "Combo_2"));
         GameObject weapon = Obj("Weapon", model, "Attack", 0, 0, 1.5f);
+        weapon.layer = LayerMask.NameToLayer("Ignore Raycast"); // the hitbox doesn't stop the player's own dash
         Add<AudioSource>(weapon);
         PlayerAttack attack = Add<PlayerAttack>(weapon, "RandomHitsAndSwings", new[] { Clip("Hit1"), Clip("Hit2"), Clip("Hit3"), Clip("Hit4"), Clip("Hit5"), Clip("Swing1"), Clip("Swing2"), Clip("Swing3") });
         BoxCollider weaponCollider = Box<BoxCollider>(weapon, 2, true, false);

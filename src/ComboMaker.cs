@@ -125,6 +125,7 @@ public class ComboMaker : MonoBehaviour
 	{
 		if (currentCombo.Count == 2)
 		{
+			idLastCombo = -1;
 
 			//On verifie pour chaque combo
 			for (int i = 0; i < ComboList.Combination.GetLength(0); i++)

@@ -19,6 +19,9 @@ public class D_Pad_Select : MonoBehaviour {
     /// </summary>
     void Update()
     {
+        // With nothing selected, the pad has nothing to move.
+        if (UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject == null)
+            return;
         // si le joystick va vers le haut
         if (Input.GetAxis(Controler.getInput(BUTTON_CONTROLER.D_PAD_Y_Axis)) == 1 && !stopInput)
         {

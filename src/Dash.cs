@@ -30,6 +30,8 @@ public class Dash : MonoBehaviour
 
         foreach(Enemy_Script ene in enemys)
         {
+            if (ene == null)
+                continue;
             EnemyComponents ec = ene.GetComponent<EnemyComponents>();
 
             ec.ILifeActual -= 100;

@@ -82,7 +82,7 @@ public class Destination : MonoBehaviour {
                 // number.
                 Distance.text = fDistance.ToString("####.") + "m";
 
-                transform.rotation = new Quaternion(0, 0, 0, 0);
+                transform.rotation = Quaternion.identity;
                 gameObject.GetComponent<Image>().sprite = OnScreen;
                 gameObject.transform.localScale = new Vector3(1, 1, 0);
 

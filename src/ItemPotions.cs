@@ -163,11 +163,10 @@ public class ItemPotions : ItemActive
     }
 
     /// <summary>
-    /// The int and bools are passed by value, so changes inside never reach countX, countY or
-    /// bJoyStickAxes.
+    /// Counts a new press of the axis in the counter and holds it in use until the axis is back at 0.
     /// </summary>
-    private void JoyStickAxes(string _axes,int _iJoystickAxes, bool bJoystickAxes) {
-        if (Input.GetAxisRaw(_axes) != 0f && X_isAxisInUse == false)
+    private void JoyStickAxes(string _axes,ref int _iJoystickAxes, ref bool bJoystickAxes) {
+        if (Input.GetAxisRaw(_axes) != 0f && bJoystickAxes == false)
         {
             if (Input.GetAxisRaw(_axes) == 1f)
             {
@@ -177,7 +176,7 @@ public class ItemPotions : ItemActive
             {
                 _iJoystickAxes --;
             }
-            X_isAxisInUse = true;
+            bJoystickAxes = true;
         }
         if (Input.GetAxisRaw(_axes) == 0f)
         {
@@ -189,8 +188,8 @@ public class ItemPotions : ItemActive
         InputTouch( AssociateTouch );
 
         // Axis names are passed as literals here, not through Controler.getInput.
-        JoyStickAxes("D_PAD_X_Axis", countX,X_isAxisInUse);
-        JoyStickAxes("D_PAD_Y_Axis", countY,Y_isAxisInUse);
+        JoyStickAxes("D_PAD_X_Axis", ref countX, ref X_isAxisInUse);
+        JoyStickAxes("D_PAD_Y_Axis", ref countY, ref Y_isAxisInUse);
 
         // A key press and a pad press in the same frame each call UseItems, each costing one use.
         if (Input.GetKeyDown( KeyToUse ) ) // potion
@@ -198,16 +197,19 @@ public class ItemPotions : ItemActive
             UseItems();
         }
 
+        // On a paused menu the pad moves the selection and uses no potion.
+        if (Time.timeScale == 0f) countX = countY = 0;
         if ( bJoyStickAxes )
         {
-            if (countX == 1) // potion
+            if (countX == iJoyStickAxes) // potion
                 UseItems();
         }
         else
         {
-            if (countY == 1) // potion
+            if (countY == iJoyStickAxes) // potion
                 UseItems();
         }
+        countX = countY = 0;
 
         // When the life budget runs out, over-time healing stops and the budget resets to 0.5.
         if (Player.FLifeRegeneration <= 0f){

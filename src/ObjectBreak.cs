@@ -78,8 +78,8 @@ public class ObjectBreak : MonoBehaviour {
             gameObject.GetComponent<BoxCollider>().enabled = false;
             gameObject.transform.GetChild(0).GetComponent<BoxCollider>().enabled = true;
             gameObject.transform.GetChild(1).GetComponent<BoxCollider>().enabled = true;
-            gameObject.transform.GetChild(0).transform.localRotation = Quaternion.Euler(gameObject.transform.GetChild(0).transform.localRotation.x, gameObject.transform.GetChild(0).transform.localRotation.y, gameObject.transform.GetChild(0).transform.localRotation.z + fAngle);
-            gameObject.transform.GetChild(1).transform.localRotation = Quaternion.Euler(gameObject.transform.GetChild(1).transform.localRotation.x, gameObject.transform.GetChild(1).transform.localRotation.y, gameObject.transform.GetChild(1).transform.localRotation.z - fAngle);
+            gameObject.transform.GetChild(0).transform.localRotation = gameObject.transform.GetChild(0).transform.localRotation * Quaternion.Euler(0, 0, Time.deltaTime*60);
+            gameObject.transform.GetChild(1).transform.localRotation = gameObject.transform.GetChild(1).transform.localRotation * Quaternion.Euler(0, 0, -Time.deltaTime*60);
         }
 
         // After about 0.12 s of movement the pieces stop, and the bench is destroyed once the

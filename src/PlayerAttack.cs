@@ -94,12 +94,13 @@ public class PlayerAttack : MonoBehaviour
 	public void InitAttack(int _damages, Vector3 _dir)
 	{
 		enabled = true;
+		col.enabled = true;
 		damages = _damages;
 		dir = _dir;
 	}
 
 	/// <summary>
-	/// This overload turns the collider on, while the other one turns the component on instead.
+	/// This overload turns the collider on, while the other one turns the component on as well.
 	/// </summary>
 	public void InitAttack(int _damages)
 	{

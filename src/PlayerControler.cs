@@ -233,19 +233,19 @@ public class PlayerControler : MonoBehaviour {
     }
 
     /// <summary>
-    /// Only the final assignment of DashDistance takes effect, so the dash always covers the full
-    /// requested distance. camDist is measured here to guide the camera while dashing.
+    /// The dash covers the requested distance, or stops at the first obstacle in front. camDist is
+    /// measured here to guide the camera while dashing.
     /// </summary>
     public void Dash(Vector3 dir, float force, float distance, ForceMode mode)
     {
         isDashing = true;
         dashStart = transform.position;
+        DashDistance = distance;
         RaycastHit hit;
         if (Physics.Raycast(transform.position, transform.forward, out hit, distance))
             DashDistance = (hit.point - transform.position).magnitude;
         if (DashDistance > distance)
             DashDistance = distance;
-        DashDistance = distance;
         rb.AddForce(dir * force, mode);
         CameraBasePos = Camera.main.transform.position;
         camDist = (CameraBasePos - transform.position).magnitude;

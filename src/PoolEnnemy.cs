@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Each activation resets the body to the origin at rest and schedules self-deactivation after
-/// three seconds.
+/// Each activation resets the body to the origin at rest and schedules its return to the pool after
+/// three seconds; a deactivation cancels it.
 /// </summary>
 public class PoolEnnemy : MonoBehaviour
 {
@@ -13,9 +13,14 @@ public class PoolEnnemy : MonoBehaviour
         Invoke("DisableMachin", 3);
     }
 
+    private void OnDisable()
+    {
+        CancelInvoke("DisableMachin");
+    }
+
     private void DisableMachin()
     {
-        // This only deactivates the object; it does not return it to a Pool.
-        this.gameObject.SetActive(false);
+        // Returns the object to the Pool that made it, which deactivates it.
+        this.GetComponent<PooledObject>().Death();
     }
 }

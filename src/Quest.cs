@@ -530,8 +530,8 @@ public class Quest : MonoBehaviour
 
     private void EndLevelVictory()
     {
-        // Hides the escorted object when the level ends during the escort quest.
-        if (primaryQActual == PrimaryQuest.EscortObjective)
+        // Hides the escorted object when the level ends during the escort quest or right after it.
+        if (primaryQActual == PrimaryQuest.EscortObjective || primaryQActual == PrimaryQuest.None)
         {
             objectiveToDefend.gameObject.SetActive(false);
 

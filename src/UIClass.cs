@@ -163,19 +163,19 @@ public class UIClass : MonoBehaviour {
             barLife.sprite = bloodBorder[1];
         }
         // check pour savoir si l'hp est bewteen a 60% et 40%
-        else if (PlayerUI.ILifeActual < PlayerUI.ILifeMaximum * 3 / 5 && PlayerUI.ILifeActual > PlayerUI.ILifeMaximum * 2 / 5)
+        else if (PlayerUI.ILifeActual <= PlayerUI.ILifeMaximum * 3 / 5 && PlayerUI.ILifeActual > PlayerUI.ILifeMaximum * 2 / 5)
         {
             valueExtremum = 2;
             barLife.sprite = bloodBorder[2];
         }
         // check pour savoir si l'hp est bewteen a 40% et 20%
-        else if (PlayerUI.ILifeActual < PlayerUI.ILifeMaximum * 2 / 5 && PlayerUI.ILifeActual > PlayerUI.ILifeMaximum / 5)
+        else if (PlayerUI.ILifeActual <= PlayerUI.ILifeMaximum * 2 / 5 && PlayerUI.ILifeActual > PlayerUI.ILifeMaximum / 5)
         {
             valueExtremum = 3;
             barLife.sprite = bloodBorder[3];
         }
         // check pour savoir si l'hp est inferieur a 20%
-        else if (PlayerUI.ILifeActual < PlayerUI.ILifeMaximum / 5)
+        else if (PlayerUI.ILifeActual <= PlayerUI.ILifeMaximum / 5)
         {
             valueExtremum = 4;
             barLife.sprite = bloodBorder[4];

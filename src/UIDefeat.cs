@@ -44,7 +44,7 @@ public class UIDefeat : MonoBehaviour
             for (float i = 0; i < _bigger; i += Time.deltaTime)
             {
                 toFade.color = new Color(toFade.color.r, toFade.color.g, toFade.color.b, i);
-                yield return new WaitForSeconds(10);
+                yield return null;
             }
         }
         else
@@ -53,7 +53,7 @@ public class UIDefeat : MonoBehaviour
             for (float i = toFade.color.a; i < _bigger; i += Time.deltaTime)
             {
                 toFade.color = new Color(toFade.color.r, toFade.color.g, toFade.color.b, i);
-                yield return new WaitForSeconds(10);
+                yield return null;
             }
         }
     }
@@ -67,7 +67,7 @@ public class UIDefeat : MonoBehaviour
             for (float i = 0; i < _bigger; i += Time.deltaTime)
             {
                 toFade.color = new Color(toFade.color.r, toFade.color.g, toFade.color.b, i);
-                yield return new WaitForSeconds(10);
+                yield return null;
             }
         }
         else
@@ -76,7 +76,7 @@ public class UIDefeat : MonoBehaviour
             for (float i = toFade.color.a; i < _bigger; i += Time.deltaTime)
             {
                 toFade.color = new Color(toFade.color.r, toFade.color.g, toFade.color.b, i);
-                yield return new WaitForSeconds(10);
+                yield return null;
             }
         }
     }
@@ -99,7 +99,7 @@ public class UIDefeat : MonoBehaviour
                     colorBlockButton.normalColor = new Color(toFade.colors.normalColor.r, toFade.colors.normalColor.g, toFade.colors.normalColor.b, i);
                 }
                 toFade.colors = colorBlockButton;
-                yield return new WaitForSeconds(10);
+                yield return null;
             }
         }
         // Start
@@ -110,7 +110,10 @@ public class UIDefeat : MonoBehaviour
                 // boucle permettant de changer l'opacité de la couleur feur en commancant par la couleur actuelle
                 for (float i = toFade.colors.highlightedColor.a; i < _bigger; i += Time.deltaTime)
                 {
+                    colorBlockButton = toFade.colors;
                     colorBlockButton.highlightedColor = new Color(toFade.colors.highlightedColor.r, toFade.colors.highlightedColor.g, toFade.colors.highlightedColor.b, i);
+                    toFade.colors = colorBlockButton;
+                    yield return null;
                 }
             }
             else // Si c'est le deuxieme bouton
@@ -118,10 +121,12 @@ public class UIDefeat : MonoBehaviour
                 // boucle permettant de changer l'opacité de la couleur normale en commancant par la couleur actuelle
                 for (float i = toFade.colors.normalColor.a; i < _bigger; i += Time.deltaTime)
                 {
+                    colorBlockButton = toFade.colors;
                     colorBlockButton.normalColor = new Color(toFade.colors.normalColor.r, toFade.colors.normalColor.g, toFade.colors.normalColor.b, i);
+                    toFade.colors = colorBlockButton;
+                    yield return null;
                 }
             }
-            yield return new WaitForSeconds(10);
         }
     }
     // check l'état de la defaite potentiellement

@@ -39,7 +39,7 @@ public class UIMenuAccess : MonoBehaviour
     //aller sur le blog
     public void OnClickToWebSite () {
         
-		 Application.OpenURL(" www.gamestudio.example");
+		 Application.OpenURL("http://www.gamestudio.example");
     }
 
 }

@@ -107,17 +107,22 @@ public class LevelTests
     public void DashZoneSlowsTheEnemiesInsideAndHurtsThemWhenGone()
     {
         Play();
-        GameObject enemy = Obj("Enemy1");
+        GameObject gone = Obj("Enemy1"), enemy = Obj("Enemy2");
+        enemy.transform.position = gone.transform.position + Vector3.right;
         GameObject zone = new GameObject("DashZone");
         zone.transform.position = enemy.transform.position;
         zone.transform.localScale = Vector3.one * 4;
         zone.AddComponent<Dash>();
         Do("wait 0.1");
         Assert.True(enemy.GetComponent<Enemy_Script>().IsTimeSlowed);
-        Assert.False(Obj("Enemy2").GetComponent<Enemy_Script>().IsTimeSlowed);
+        Assert.False(Obj("Elite").GetComponent<Enemy_Script>().IsTimeSlowed);
+        Object.Destroy(gone);
+        Do("wait 0.1");
+        int errors = Engine.Errors;
         Object.Destroy(zone);
         Do("wait 0.1");
         Assert.True(enemy.GetComponent<Enemy_Script>().IsDead);
+        Assert.Equal(errors, Engine.Errors);
     }
 
     [Fact]
@@ -131,6 +136,8 @@ public class LevelTests
         Assert.Equal(40, Player.IManaActual);
         Do("key I", "key O", "wait 1");
         Assert.True(Player.ILifeActual > 90 && Player.IManaActual > 40);
+        Do("axis D_PAD_Y_Axis 1", "wait 0.1", "axis D_PAD_Y_Axis 0", "axis D_PAD_X_Axis -1", "wait 0.1", "axis D_PAD_X_Axis 0", "wait 0.1");
+        Assert.Equal(new[] { 1, 2, 2, 1 }, new[] { "Up", "Down", "Right", "Left" }.Select(d => Obj("Item" + d).GetComponent<ItemPotions>().INumberOfUses));
     }
 
     [Fact]
@@ -224,6 +231,7 @@ public class LevelTests
         Play();
         Do("press Start_Button", "wait 0.1", "click Options", "press Submit", "axis D_PAD_Y_Axis -1", "wait 0.1", "axis D_PAD_Y_Axis 0", "wait 0.1", "axis D_PAD_Y_Axis -1", "wait 0.1", "axis D_PAD_Y_Axis 0", "wait 0.1", "axis D_PAD_X_Axis 1", "wait 0.1", "axis D_PAD_X_Axis 0");
         Assert.Equal(110, Camera.main.GetComponent<CameraControl>().vitTurn, 1);
+        Assert.Equal(3, Obj("ItemDown").GetComponent<ItemPotions>().INumberOfUses);
         Do("click ItemsToggle", "press B_Button", "press B_Button", "wait 0.1");
         Assert.False(Obj("MiniMap"));
         Assert.False(Obj("ItemUp"));
@@ -244,6 +252,10 @@ public class LevelTests
         hud = Do("wait 0.1", "show");
         Assert.Contains("text CountDeath: 2 K.O.", hud);
         Assert.Contains("text ComboKill: 2 combos", hud);
+        Player.ILifeActual = 40;
+        Player.BIsSuffering = true;
+        Do("wait 0.1");
+        Assert.Equal("Blood3", Obj("LifeBorder").GetComponent<Image>().sprite.name);
     }
 
     [Fact]
@@ -314,12 +326,16 @@ public class LevelTests
     {
         Play();
         string run = "";
+        Transform half = Obj("BenchPiece0").transform;
+        half.localRotation = Quaternion.Euler(0, 90, 0);
         foreach (string name in new[] { "Bench", "Trash", "Lamp" })
         {
             InFront(name);
             run += Do("press X_Button", "wait 1.5");
         }
         Assert.Equal(3, run.Split("sound Break").Length - 1);
+        Assert.InRange(half.localEulerAngles.y, 89.9f, 90.1f);
+        Assert.InRange(half.localEulerAngles.z, 19.9f, 21.1f);
         Assert.Null(Obj("Trash"));
         Assert.Null(Obj("LampPiece0"));
         Assert.NotNull(Obj("Lamp"));
@@ -371,9 +387,14 @@ public class LevelTests
         first.GetComponent<PooledObject>().Death();
         Assert.False(first.activeSelf);
         Assert.Same(pool.transform, first.transform.parent);
+        Do("wait 2");
         GameObject other = pool.Get();
-        Do("wait 3.1");
+        Do("wait 1.1");
+        Assert.True(other.activeSelf);
+        Do("wait 2");
         Assert.False(other.activeSelf);
+        for (int i = 0; i < 11; i++) pool.Get();
+        Assert.Equal(11, pool.transform.childCount);
     }
 
     [Fact]

@@ -12,7 +12,7 @@ public class MenuTests
         Assert.Contains("scene MenuOptions", Do("axis D_PAD_Y_Axis -1", "wait 0.1", "axis D_PAD_Y_Axis 0", "press Submit"));
         Load("MenuAcces");
         string run = Do("click WebSite", "click Credits");
-        Assert.Contains("url  www.gamestudio.example", run);
+        Assert.Contains("url http://www.gamestudio.example\n", run);
         Assert.Contains("scene MenuCredits", run);
         Load("MenuAcces");
         Do("click Exit");
@@ -60,6 +60,10 @@ public class MenuTests
         Assert.Contains("selected Options", Do("show"));
         Do("axis D_PAD_Y_Axis 0", "wait 0.1", "axis D_PAD_Y_Axis 1", "wait 0.1", "axis D_PAD_Y_Axis 0");
         Assert.Contains("selected Play", Do("show"));
+        int errors = UnityEngine.Engine.Errors;
+        UnityEngine.EventSystems.EventSystem.current.SetSelectedGameObject(null);
+        Do("wait 0.1", "axis D_PAD_Y_Axis -1", "wait 0.1", "axis D_PAD_Y_Axis 0");
+        Assert.Equal(errors, UnityEngine.Engine.Errors);
         Load("MenuOptions");
         Do("wait 0.1", "click Base", "axis D_PAD_X_Axis 1", "wait 0.1", "axis D_PAD_X_Axis 0", "wait 0.1", "axis D_PAD_X_Axis 1", "wait 0.1", "axis D_PAD_X_Axis 0", "wait 0.1");
         Assert.Contains("slider Volume: 0.2", Do("show"));

@@ -29,6 +29,8 @@ public class RuleTests
         Assert.Equal(new[] { "y_Attack_1", "y_Attack_2" }, Clips(anim, "press Y_Button", "press Y_Button"));
         Do("axis Right_Trigger 0.6");
         Assert.Equal(new[] { "y_Attack_2" }, Clips(anim, "press X_Button"));
+        Do("axis Right_Trigger 0");
+        Assert.Equal(new[] { "x_Attack_1" }, Clips(anim, "press X_Button", "press Y_Button", "press Y_Button"));
     }
 
     [Fact]
@@ -67,6 +69,26 @@ public class RuleTests
         Assert.InRange(healed, 11, 99);
         Do("wait 3");
         Assert.Equal(healed, Player.ILifeActual);
+    }
+
+    [Fact]
+    public void DefeatFadesTakeTheirTimeInFrames()
+    {
+        Play();
+        UIDefeat defeat = Find<UIDefeat>();
+        Image image = new GameObject("FadeImage").AddComponent<Image>();
+        Text text = new GameObject("FadeText").AddComponent<Text>();
+        Button first = new GameObject("FadeFirst").AddComponent<Button>(), second = new GameObject("FadeSecond").AddComponent<Button>();
+        first.colors = new ColorBlock { normalColor = Color.white, highlightedColor = new Color(1, 1, 1, 0) };
+        defeat.StartCoroutine(defeat.Fade0ToBigger(image, 1, false));
+        defeat.StartCoroutine(defeat.FadeTextToBigger(text, 1, false));
+        defeat.StartCoroutine(defeat.FadeButtonToBigger(second, 1, false, false));
+        defeat.StartCoroutine(defeat.FadeButtonToBigger(first, 1, true, true));
+        Do("wait 0.5");
+        foreach (float alpha in new[] { image.color.a, text.color.a, second.colors.normalColor.a, first.colors.highlightedColor.a })
+            Assert.InRange(alpha, 0.4f, 0.6f);
+        Do("wait 0.6");
+        Assert.True(image.color.a > 0.95f && text.color.a > 0.95f && first.colors.highlightedColor.a > 0.95f);
     }
 
     [Fact]
