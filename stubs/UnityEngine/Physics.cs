@@ -156,7 +156,8 @@ namespace UnityEngine
             hitInfo = new RaycastHit { distance = float.MaxValue };
             Vector3 d = direction.normalized;
             // as by default, a ray passes through the colliders of the "Ignore Raycast" layer
-            foreach (Collider c in Active().Where(c => c.gameObject.layer != LayerMask.NameToLayer("Ignore Raycast")))
+            int ignored = LayerMask.NameToLayer("Ignore Raycast");
+            foreach (Collider c in Active().Where(c => c.gameObject.layer != ignored))
             {
                 Vector3 e = c.Radius >= 0 ? Vector3.one * c.Radius : c.Extents, lo = c.WorldCenter - e, hi = c.WorldCenter + e;
                 float near = 0, far = maxDistance;
