@@ -147,7 +147,7 @@ namespace UnityEngine
                 if (b == null || !Affected(b.gameObject, go)) continue;
                 if (nowActive)
                 {
-                    if (!b.awoken) { if (waking != null) waking.Add(b); else Wake(b); }
+                    if (!b.awoken) Added(b);
                     else if (b.enabled) Send(b, "OnEnable");
                 }
                 else

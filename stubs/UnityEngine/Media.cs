@@ -19,7 +19,7 @@ namespace UnityEngine
         public float pitch = 1;
         public bool isPlaying { get; private set; }
 
-        public void Play() { isPlaying = true; Console.WriteLine("sound " + (clip != null ? clip.name : "none") + " " + volume.ToString("0.##")); }
+        public void Play() { isPlaying = true; PlayOneShot(clip); }
         public void Stop() { isPlaying = false; }
         public void PlayOneShot(AudioClip clip, float volumeScale = 1)
         {
