@@ -110,7 +110,7 @@ public static class Scenes
             Obj("Waypoint1", null, null, soul.x, soul.y, soul.z).transform, Obj("Waypoint2", null, null, soul.x, soul.y, soul.z + 10).transform,
             Obj("Waypoint3", null, null, soul.x + 10, soul.y, soul.z + 10).transform });
         walker.enabled = false;
-        Add<ElementToDefend>(objective, "iLifeMaximum", 100, "iLifeActual", 100, "thisThing", walker);
+        Add<ElementToDefend>(objective, "iLifeMaximum", 100, "iLifeActual", 100, "walker", walker);
 
         // the player
         GameObject player = Obj("Player", null, "Player", p.x, p.y, p.z);

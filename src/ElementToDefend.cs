@@ -6,11 +6,11 @@ using UnityEngine;
 public class ElementToDefend : BaseCharacter
 {
     [SerializeField]
-    private EscortWalker thisThing;
+    private EscortWalker walker;
 
     #region Acceseurs
     public bool BIsBroken { get { return ILifeActual <= 0; } }
-    public EscortWalker ThisThing { get { return thisThing; } set { thisThing = value; } }
+    public EscortWalker Walker { get { return walker; } set { walker = value; } }
     #endregion
 
     public void SetLifeToMaximum()
@@ -21,7 +21,7 @@ public class ElementToDefend : BaseCharacter
     // Remet l'escorte au depart
     public void StartEscort()
     {
-        thisThing.Restart();
+        walker.Restart();
     }
 
     void Update()

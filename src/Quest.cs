@@ -511,13 +511,13 @@ public class Quest : MonoBehaviour
             objectiveToDefend.StartEscort();
 
             bIsUpdate = true;
-            objectiveToDefend.ThisThing.enabled = true;
+            objectiveToDefend.Walker.enabled = true;
 
             SetTextboxInfos();
         }
 
         // Progress of 1 or more means the escort has reached its end.
-        if (objectiveToDefend.ThisThing.Progress >= 1.0f)
+        if (objectiveToDefend.Walker.Progress >= 1.0f)
         {
             QuestDone();
         }
