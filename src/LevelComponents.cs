@@ -326,7 +326,7 @@ public class LevelComponents : MonoBehaviour
 
             // Example: base 10, best combo 35 (index 3, +0.3), time 150 s (index 8, +0.8) gives 10
             // × 2.1 = 21. The cast to uint drops the fraction.
-            uiScore = (uint)((float)uiScore * (1.0f + fXScoreCombos[MultiplierCombo] + fXScoreTime[MultiplierTime]));
+            uiScore = (uint)(uiScore * (1.0f + fXScoreCombos[MultiplierCombo] + fXScoreTime[MultiplierTime]));
 
             // Cleared after scoring; nothing shown sets it back to true except Start.
             bCalculScore = false;

@@ -204,7 +204,7 @@ public class PlayerControler : MonoBehaviour {
             else if (SpellType == 1)
             {
                 Camera.main.GetComponent<BlacknWhite>().AttractSphere = 1f;
-                GameObject attractSphere = Instantiate(AttractSphere) as GameObject;
+                GameObject attractSphere = Instantiate(AttractSphere);
                 attractSphere.transform.position = transform.position + transform.forward * 10f;
                 Camera.main.GetComponent<BlacknWhite>().SpherePos = attractSphere.transform;
             }
@@ -276,7 +276,7 @@ public class PlayerControler : MonoBehaviour {
                     case 2:
                         if (characterComponents.BIsReady[(int)Color.Purple])
                         {
-                            Go3 = Instantiate(Tornado) as GameObject;
+                            Go3 = Instantiate(Tornado);
                             Go3.transform.rotation = transform.rotation;
                             Go3.transform.position = new Vector3
                                 (transform.position.x,
@@ -299,7 +299,7 @@ public class PlayerControler : MonoBehaviour {
                     case 4: // Amaterasu
                         if (characterComponents.BIsReady[(int)Color.Red])
                         {
-                            Go = Instantiate(MidleAttack) as GameObject;
+                            Go = Instantiate(MidleAttack);
                             Go.transform.rotation = transform.rotation;
                             Go.transform.position = new Vector3
                                 (transform.position.x,
@@ -307,7 +307,7 @@ public class PlayerControler : MonoBehaviour {
                                  transform.position.z);
                             Go.GetComponentInChildren<Amaterasu>().IsActive = true;
 
-                            Go2 = Instantiate(CollisionAttack) as GameObject;
+                            Go2 = Instantiate(CollisionAttack);
                             Go2.transform.rotation = transform.rotation;
                             Go2.transform.position = new Vector3
                                 (transform.position.x,

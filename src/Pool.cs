@@ -26,7 +26,7 @@ public class Pool : MonoBehaviour
 
     private void InstantiateModel()
     {
-        GameObject _go = Instantiate(model) as GameObject;
+        GameObject _go = Instantiate(model);
         _go.SetActive(false);
         _go.transform.parent = transform;
         // The PooledObject back-reference lets an instance return itself via Death without knowing
