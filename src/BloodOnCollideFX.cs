@@ -18,7 +18,7 @@ public class BloodOnCollideFX : MonoBehaviour
 			ParticleSystem ps = transform.parent.parent.GetChild(1).GetComponentInChildren<ParticleSystem>();
 
 			ps.transform.position = transform.position;
-			ps.Play(); ;
+			ps.Play();
 
 			Audio.PlayOneShot(Clip, PlayerPrefs.GetFloat("FXVolumePref") / 5);
 		}

@@ -64,7 +64,7 @@ public class CollisionAmaterasu : MonoBehaviour
         if (other.gameObject.layer == LayerMask.NameToLayer("Enemy"))
         {
             Go = Instantiate(Explosion);
-            Go.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z);
+            Go.transform.position = transform.position;
             Go.GetComponent<ParticleSystem>().Play();
             bCollision = true;
 

@@ -78,8 +78,8 @@ public class ObjectBreak : MonoBehaviour {
             gameObject.GetComponent<BoxCollider>().enabled = false;
             gameObject.transform.GetChild(0).GetComponent<BoxCollider>().enabled = true;
             gameObject.transform.GetChild(1).GetComponent<BoxCollider>().enabled = true;
-            gameObject.transform.GetChild(0).transform.localRotation = gameObject.transform.GetChild(0).transform.localRotation * Quaternion.Euler(0, 0, Time.deltaTime*60);
-            gameObject.transform.GetChild(1).transform.localRotation = gameObject.transform.GetChild(1).transform.localRotation * Quaternion.Euler(0, 0, -Time.deltaTime*60);
+            gameObject.transform.GetChild(0).localRotation = gameObject.transform.GetChild(0).localRotation * Quaternion.Euler(0, 0, Time.deltaTime*60);
+            gameObject.transform.GetChild(1).localRotation = gameObject.transform.GetChild(1).localRotation * Quaternion.Euler(0, 0, -Time.deltaTime*60);
         }
 
         // After about 0.12 s of movement the pieces stop, and the bench is destroyed once the
@@ -89,8 +89,8 @@ public class ObjectBreak : MonoBehaviour {
             fDeplacement += Time.deltaTime;
 
 
-            gameObject.transform.GetChild(0).transform.localPosition = new Vector3(gameObject.transform.GetChild(0).localPosition.x + fDeplacement, gameObject.transform.GetChild(0).localPosition.y, gameObject.transform.GetChild(0).localPosition.z);
-            gameObject.transform.GetChild(1).transform.localPosition = new Vector3(gameObject.transform.GetChild(1).localPosition.x - fDeplacement, gameObject.transform.GetChild(1).localPosition.y, gameObject.transform.GetChild(1).localPosition.z);
+            gameObject.transform.GetChild(0).localPosition = new Vector3(gameObject.transform.GetChild(0).localPosition.x + fDeplacement, gameObject.transform.GetChild(0).localPosition.y, gameObject.transform.GetChild(0).localPosition.z);
+            gameObject.transform.GetChild(1).localPosition = new Vector3(gameObject.transform.GetChild(1).localPosition.x - fDeplacement, gameObject.transform.GetChild(1).localPosition.y, gameObject.transform.GetChild(1).localPosition.z);
         }
         else if (!gameObject.GetComponentInChildren<Renderer>().isVisible)
         {

@@ -22,7 +22,7 @@ public class TestPool : MonoBehaviour
         {
             // Each left click takes one instance; none are returned here, so the pool grows past
             // ten.
-            GameObject _go = this.pool.Get();
+            this.pool.Get();
         }
     }
 }

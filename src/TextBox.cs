@@ -62,14 +62,11 @@ public class TextBox : MonoBehaviour
     {
         int totalLength = 0;
 
-        Font myFont = font;
         CharacterInfo characterInfo = new CharacterInfo();
 
-        char[] arr = message.ToCharArray();
-
-        foreach (char c in arr)
+        foreach (char c in message)
         {
-            myFont.GetCharacterInfo(c, out characterInfo, _FontSize);
+            font.GetCharacterInfo(c, out characterInfo, _FontSize);
             totalLength += characterInfo.advance;
         }
 
@@ -183,7 +180,6 @@ public class TextBox : MonoBehaviour
                 //Find the best fit size
                 text.resizeTextForBestFit = true;
                 text.cachedTextGenerator.Invalidate();
-                Vector2 extents = (text.transform as RectTransform).rect.size;
 
                 var settings = text.GetGenerationSettings(rectTrans.rect.size);
                 settings.scaleFactor = 1;
