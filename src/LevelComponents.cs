@@ -186,23 +186,23 @@ public class LevelComponents : MonoBehaviour
         {
             if (Player.UiNbEnemyKillComboMax < 10u)
             {
-                MultiplierCombo = 0;
+                MultiplierCombo = (int)MultiplierScore.NONE;
             }
             else if (Player.UiNbEnemyKillComboMax < 20u)
             {
-                MultiplierCombo = 1;
+                MultiplierCombo = (int)MultiplierScore.x1;
             }
             else if (Player.UiNbEnemyKillComboMax < 30u)
             {
-                MultiplierCombo = 2;
+                MultiplierCombo = (int)MultiplierScore.x2;
             }
             else if (Player.UiNbEnemyKillComboMax < 40u)
             {
-                MultiplierCombo = 3;
+                MultiplierCombo = (int)MultiplierScore.x3;
             }
             else if (Player.UiNbEnemyKillComboMax < 50u)
             {
-                MultiplierCombo = 4;
+                MultiplierCombo = (int)MultiplierScore.x4;
             }
             else if (Player.UiNbEnemyKillComboMax < 60u)
             {

@@ -7,8 +7,7 @@ using UnityEngine;
 public class Quest : MonoBehaviour
 {
     /// <summary>
-    /// The first four values index questInfos by their integer value, so their order must match the
-    /// texts loaded in Awake.
+    /// The first four values index questInfos, the texts loaded in Awake, by their integer value.
     /// </summary>
     public enum PrimaryQuest { RecoltParts, ReachObjective, DefendObjective, EscortObjective, DefeatAllEnnemys, DefeatXEnnemys, None, Total };
     public enum TypeQuest { Story, Total }
@@ -575,10 +574,10 @@ public class Quest : MonoBehaviour
         objectiveToDefend = FindObjectOfType<ElementToDefend>();
         es.DefineMccEtD(Player, objectiveToDefend);
 
-        questInfos[0] = LanguageSO.GetText("QuestInfosRecolt");
-        questInfos[1] = LanguageSO.GetText("QuestInfosReach");
-        questInfos[2] = LanguageSO.GetText("QuestInfosDefend");
-        questInfos[3] = LanguageSO.GetText("QuestInfosEscort");
+        questInfos[(int)PrimaryQuest.RecoltParts] = LanguageSO.GetText("QuestInfosRecolt");
+        questInfos[(int)PrimaryQuest.ReachObjective] = LanguageSO.GetText("QuestInfosReach");
+        questInfos[(int)PrimaryQuest.DefendObjective] = LanguageSO.GetText("QuestInfosDefend");
+        questInfos[(int)PrimaryQuest.EscortObjective] = LanguageSO.GetText("QuestInfosEscort");
 
         bIsOKforNewQuest = false;
 

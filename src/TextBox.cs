@@ -75,9 +75,9 @@ public class TextBox : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        speed[0] = 5;
-        speed[1] = 15;
-        speed[2] = 25;
+        speed[(int)DefilSpeed.SLOW] = 5;
+        speed[(int)DefilSpeed.MEDIUM] = 15;
+        speed[(int)DefilSpeed.HIGH] = 25;
         // trouver le pricipal control
         lvlPause = FindObjectOfType<LevelPauseMenu>();
 
