@@ -11,7 +11,7 @@ public class CollisionAmaterasu : MonoBehaviour
     [SerializeField]
     private GameObject Explosion;
 
-    private GameObject Go;
+    private GameObject goExplosion;
 
     private ParticleSystem Ps;
 
@@ -37,7 +37,7 @@ public class CollisionAmaterasu : MonoBehaviour
             {
                 timer = 0.0f;
                 bCollision = false;
-                Destroy(Go);
+                Destroy(goExplosion);
             }
         }
 
@@ -63,9 +63,9 @@ public class CollisionAmaterasu : MonoBehaviour
         // the hit collider.
         if (other.gameObject.layer == LayerMask.NameToLayer("Enemy"))
         {
-            Go = Instantiate(Explosion);
-            Go.transform.position = transform.position;
-            Go.GetComponent<ParticleSystem>().Play();
+            goExplosion = Instantiate(Explosion);
+            goExplosion.transform.position = transform.position;
+            goExplosion.GetComponent<ParticleSystem>().Play();
             bCollision = true;
 
             enemyScript.GetComponentInParent<EnemyComponents>().ILifeActual -= 100;
@@ -78,9 +78,9 @@ public class CollisionAmaterasu : MonoBehaviour
 
             }
 
-            // A second enemy hit replaces Go, so the Destroy in Update only removes the most
-            // recent explosion.
-            Destroy(Go, maxTime);
+            // A second enemy hit replaces goExplosion, so the Destroy in Update only removes the
+            // most recent explosion.
+            Destroy(goExplosion, maxTime);
             Destroy(this.gameObject, maxTime);
         }
     }

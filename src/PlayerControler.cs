@@ -21,9 +21,9 @@ public class PlayerControler : MonoBehaviour {
     [SerializeField] private GameObject CollisionAttack;
     [SerializeField] private GameObject Tornado;
 
-    GameObject Go;
-    GameObject Go2;
-    GameObject Go3;
+    GameObject goAmaterasu;
+    GameObject goCollisionAttack;
+    GameObject goTornado;
 
     private AudioSource Source_Music;
 
@@ -110,7 +110,7 @@ public class PlayerControler : MonoBehaviour {
     }
     float TimeDuration = 0;
     [SerializeField] private float MidleAttackspeed;
-    // fFixedUpdate is called at a fixed time
+    // FixedUpdate is called at a fixed time
     void FixedUpdate()
     {
         // Skipped for one step while casting or attacking, which leaves the rigidbody's current
@@ -276,13 +276,13 @@ public class PlayerControler : MonoBehaviour {
                     case 2:
                         if (characterComponents.BIsReady[(int)Color.Purple])
                         {
-                            Go3 = Instantiate(Tornado);
-                            Go3.transform.rotation = transform.rotation;
-                            Go3.transform.position = new Vector3
+                            goTornado = Instantiate(Tornado);
+                            goTornado.transform.rotation = transform.rotation;
+                            goTornado.transform.position = new Vector3
                                 (transform.position.x,
                                  transform.position.y - 1.0f,
                                  transform.position.z) + transform.forward * 5f;
-                            Destroy(Go3, TornadeAttract.TimeToDestroy);
+                            Destroy(goTornado, TornadeAttract.TimeToDestroy);
 
                             FXSource.PlayOneShot(FXCastTornado, 1);
                             characterComponents.BHasAtk[(int)Color.Purple] = true;
@@ -299,24 +299,24 @@ public class PlayerControler : MonoBehaviour {
                     case 4: // Amaterasu
                         if (characterComponents.BIsReady[(int)Color.Red])
                         {
-                            Go = Instantiate(MidleAttack);
-                            Go.transform.rotation = transform.rotation;
-                            Go.transform.position = new Vector3
+                            goAmaterasu = Instantiate(MidleAttack);
+                            goAmaterasu.transform.rotation = transform.rotation;
+                            goAmaterasu.transform.position = new Vector3
                                 (transform.position.x,
                                  transform.position.y - 1.0f,
                                  transform.position.z);
-                            Go.GetComponentInChildren<Amaterasu>().IsActive = true;
+                            goAmaterasu.GetComponentInChildren<Amaterasu>().IsActive = true;
 
-                            Go2 = Instantiate(CollisionAttack);
-                            Go2.transform.rotation = transform.rotation;
-                            Go2.transform.position = new Vector3
+                            goCollisionAttack = Instantiate(CollisionAttack);
+                            goCollisionAttack.transform.rotation = transform.rotation;
+                            goCollisionAttack.transform.position = new Vector3
                                 (transform.position.x,
                                  transform.position.y - 1.0f,
                                  transform.position.z);
-                            Go2.transform.position = Go2.transform.position + transform.forward;
+                            goCollisionAttack.transform.position = goCollisionAttack.transform.position + transform.forward;
                             TimeDuration = 0;
 
-                            Destroy(Go, Go.GetComponentInChildren<Amaterasu>().GetComponent<ParticleSystem>().duration + 2f);
+                            Destroy(goAmaterasu, goAmaterasu.GetComponentInChildren<Amaterasu>().GetComponent<ParticleSystem>().duration + 2f);
 
                             characterComponents.BHasAtk[(int)Color.Red] = true;
                         }
@@ -340,18 +340,18 @@ public class PlayerControler : MonoBehaviour {
                 }
             }
 
-            // Go2 travels forward for 2.6 s after it is cast and is then destroyed. The timer
-            // keeps counting even when Go2 is null.
+            // goCollisionAttack travels forward for 2.6 s after it is cast and is then destroyed.
+            // The timer keeps counting even when goCollisionAttack is null.
             TimeDuration += Time.deltaTime;
-            if (Go2 != null)
+            if (goCollisionAttack != null)
             {
                 if (TimeDuration <= 2.6f)
                 {
-                    Go2.transform.position += Go2.transform.forward * Time.deltaTime * MidleAttackspeed;
+                    goCollisionAttack.transform.position += goCollisionAttack.transform.forward * Time.deltaTime * MidleAttackspeed;
                 }
                 else
                 {
-                    Destroy(Go2);
+                    Destroy(goCollisionAttack);
                 }
             }
         }
