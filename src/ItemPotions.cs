@@ -13,8 +13,8 @@ public class ItemPotions : ItemActive
     private int countY;
     private bool X_isAxisInUse;
     private bool Y_isAxisInUse;
-    private int iJoyStickAxes;
-    private bool bJoyStickAxes;
+    private int iAxisDirection;
+    private bool bIsXAxis;
     #endregion
     #region Public Method
 
@@ -141,23 +141,23 @@ public class ItemPotions : ItemActive
         {
             case TOUCH.Up:
                 KeyToUse = KeyCode.U;
-                iJoyStickAxes = 1;
-                bJoyStickAxes = false;
+                iAxisDirection = 1;
+                bIsXAxis = false;
                 break;
             case TOUCH.Down:
                 KeyToUse = KeyCode.I;
-                iJoyStickAxes = -1;
-                bJoyStickAxes = false;
+                iAxisDirection = -1;
+                bIsXAxis = false;
                 break;
             case TOUCH.Right:
                 KeyToUse = KeyCode.P;
-                iJoyStickAxes = 1;
-                bJoyStickAxes = true;
+                iAxisDirection = 1;
+                bIsXAxis = true;
                 break;
             case TOUCH.Left:
                 KeyToUse = KeyCode.O;
-                iJoyStickAxes = -1;
-                bJoyStickAxes = true;
+                iAxisDirection = -1;
+                bIsXAxis = true;
                 break;
         }
     }
@@ -165,22 +165,22 @@ public class ItemPotions : ItemActive
     /// <summary>
     /// Counts a new press of the axis in the counter and holds it in use until the axis is back at 0.
     /// </summary>
-    private void JoyStickAxes(string _axes,ref int _iJoystickAxes, ref bool bJoystickAxes) {
-        if (Input.GetAxisRaw(_axes) != 0f && bJoystickAxes == false)
+    private void JoyStickAxes(string _axes,ref int _iCount, ref bool _bIsAxisInUse) {
+        if (Input.GetAxisRaw(_axes) != 0f && _bIsAxisInUse == false)
         {
             if (Input.GetAxisRaw(_axes) == 1f)
             {
-                _iJoystickAxes ++;
+                _iCount ++;
             }
             else if (Input.GetAxisRaw(_axes) == -1f)
             {
-                _iJoystickAxes --;
+                _iCount --;
             }
-            bJoystickAxes = true;
+            _bIsAxisInUse = true;
         }
         if (Input.GetAxisRaw(_axes) == 0f)
         {
-            bJoystickAxes = false;
+            _bIsAxisInUse = false;
         }
     }
     void Update()
@@ -199,14 +199,14 @@ public class ItemPotions : ItemActive
 
         // On a paused menu the pad moves the selection and uses no potion.
         if (Time.timeScale == 0f) countX = countY = 0;
-        if ( bJoyStickAxes )
+        if ( bIsXAxis )
         {
-            if (countX == iJoyStickAxes) // potion
+            if (countX == iAxisDirection) // potion
                 UseItems();
         }
         else
         {
-            if (countY == iJoyStickAxes) // potion
+            if (countY == iAxisDirection) // potion
                 UseItems();
         }
         countX = countY = 0;

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class ObjectBreak : MonoBehaviour {
 
-    private float iLifeActual;
+    private float fLifeActual;
     private float fDepopTime = 1f;
     private LevelComponents lc;
     private bool  bIsBreak;
@@ -15,14 +15,14 @@ public class ObjectBreak : MonoBehaviour {
     private float fAngle;
     private float fDeplacement;
     private float fDeplacementMax = 0.12f;
-    private bool bisPlaySOund;
+    private bool bIsSoundPlayed;
     private AudioSource AudioSource;
     public AudioClip BreakingFX;
 
 	void Start () {
          // Each Attack hit removes 50, so the first hit takes 40 to -10 and breaks the prop.
-         iLifeActual = 40 ;
-        bisPlaySOund = false;
+         fLifeActual = 40 ;
+        bIsSoundPlayed = false;
         lc = FindObjectOfType<LevelComponents>();
         childrens = GetComponentsInChildren<MeshRenderer>();
         player = FindObjectOfType<MainCharacterComponents>();
@@ -36,16 +36,16 @@ public class ObjectBreak : MonoBehaviour {
         if (!bIsBreak)
         {
            
-            if (iLifeActual <= 0 && gameObject.tag == "Bench")
+            if (fLifeActual <= 0 && gameObject.tag == "Bench")
             {
 
                 BreakBench();
             }
-            else if (iLifeActual <= 0 && gameObject.tag == "Trashes")
+            else if (fLifeActual <= 0 && gameObject.tag == "Trashes")
             {
                 EjectTrash();
             }
-            else if (iLifeActual <= 0 && (gameObject.tag != "Bench" && gameObject.tag != "Trashes" ))
+            else if (fLifeActual <= 0 && (gameObject.tag != "Bench" && gameObject.tag != "Trashes" ))
             {
                 Eject();
             }
@@ -60,11 +60,11 @@ public class ObjectBreak : MonoBehaviour {
     {
         // Guards the sound and the score point so they happen once, because BreakBench runs every
         // frame.
-        if (!bisPlaySOund)
+        if (!bIsSoundPlayed)
         {
             PlaySound();
             lc.UiScore += 1;
-            bisPlaySOund = true;
+            bIsSoundPlayed = true;
         }
 
         // The two halves open at 60 degrees per second until they pass 20 degrees, about a third
@@ -168,7 +168,7 @@ public class ObjectBreak : MonoBehaviour {
         // Any trigger tagged Attack counts as a hit. Overlapping hits keep lowering health.
         if (other.tag == "Attack")
         {
-            iLifeActual -= 50;
+            fLifeActual -= 50;
             
         }
     }
