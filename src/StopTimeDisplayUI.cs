@@ -15,7 +15,7 @@ public class StopTimeDisplayUI : MonoBehaviour
     private MainCharacterComponents player;
     #endregion
 
-    #region Implementations des fonctions userirait
+    #region Implementations des fonctions utilitaires
     private void DisplayTouch()
     {
         if (!specialIndicator.BIsDoOnce)

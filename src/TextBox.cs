@@ -38,7 +38,7 @@ public class TextBox : MonoBehaviour
     private LevelPauseMenu lvlPause;
     #endregion
 
-    #region Implementations des fonctions userirait
+    #region Implementations des fonctions utilitaires
 
     /// <summary>
     /// Returns the index of the next token after startIndex + 1, or startIndex + 1 if none is
