@@ -34,7 +34,6 @@ namespace UnityEngine
         public static void Destroy(Object obj, float t = 0f) { Engine.ScheduleDestroy(obj, t); }
 
         public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original); }
-        public static Object Instantiate(Object original) { return Engine.Clone(original); }
 
         public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
         public static T[] FindObjectsOfType<T>() where T : Object
